@@ -43,7 +43,7 @@ namespace RadControlsWpf_RadExpander_Reordered
       e.Handled = true;
       e.AllowedEffects = System.Windows.DragDropEffects.All;
 
-      // Kept so the drop handler knows which child to move.
+      // Kept until the next drop, so the drop handler knows which child to move.
       this.draggedExpander = (RadExpander)sender;
       // The drag visual is a new expander showing only the dragged panel's name.
       e.DragVisual = new RadExpander()
@@ -61,9 +61,10 @@ namespace RadControlsWpf_RadExpander_Reordered
       if (targetElement != null)
       {
         var targetExpander = targetElement.ParentOfType<RadExpander>();
-        // A panel dropped on itself is skipped. Once removed, IndexOf would return -1 and the
-        // panel would be inserted at index 0.
-        if (targetExpander != null && targetExpander != this.draggedExpander)
+        // A drop that no panel's drag started, such as a file, is skipped, and so is a panel
+        // dropped on itself. Once removed, IndexOf would return -1 and the panel would be
+        // inserted at index 0.
+        if (targetExpander != null && this.draggedExpander != null && targetExpander != this.draggedExpander)
         {
           // Removing first makes IndexOf see the shortened list, so the panel lands right after
           // the target. For example, dragging the panel at index 0 onto the one at index 2 leaves
@@ -73,6 +74,8 @@ namespace RadControlsWpf_RadExpander_Reordered
           this.LayoutRoot.Children.Insert(this.LayoutRoot.Children.IndexOf(targetExpander) + 1, this.draggedExpander);
         }
       }
+
+      this.draggedExpander = null;
     }
   }
 }
